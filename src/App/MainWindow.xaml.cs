@@ -34,8 +34,9 @@ namespace QuataVo
                 double x1 = this.Left + this.ActualWidth/2;
                 double y1 = this.Top + this.ActualHeight / 2;
                 System.Drawing.Point pt = System.Windows.Forms.Control.MousePosition;
-                double x2 = pt.X;
-                double y2 = pt.Y;
+                DpiScale dpi = VisualTreeHelper.GetDpi(this);
+                double x2 = pt.X / dpi.DpiScaleX;
+                double y2 = pt.Y / dpi.DpiScaleY;
                 return Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
             }
         }
